@@ -27,7 +27,7 @@ namespace dalroLin {
         }
 
         public static int ralteZo(double BallSpeed, double LaunchAngle, double BackSpin, double SideSpin, double SideAngle, bool Lefty) {
-            AF.LaunchAnalysis.Flight2.Flight(BallSpeed, LaunchAngle, BackSpin, SideSpin, SideAngle, Lefty);
+            AF.FlightValid = AF.LaunchAnalysis.Flight2.Flight(BallSpeed, LaunchAngle, BackSpin, SideSpin, SideAngle, Lefty);
             return AF.FlightValid ? 1 : 0;
         }
 
@@ -131,12 +131,12 @@ namespace dalroLin {
             ref double d
             ) {
             // Reads Flight1 only; asSetWeather keeps Flight1 and Flight2 equal.
-            a = AF.LaunchAnalysis.Flight1.mAltitude;
-            t = AF.LaunchAnalysis.Flight1.mTemperature;
-            h = AF.LaunchAnalysis.Flight1.mHumidity;
-            b = AF.LaunchAnalysis.Flight1.mBarometer;
-            s = AF.LaunchAnalysis.Flight1.mWindSpeed;
-            d = AF.LaunchAnalysis.Flight1.mWindDirection;
+            a = AF.LaunchAnalysis.Flight1.Weather.Altitude;
+            t = AF.LaunchAnalysis.Flight1.Weather.Temperature;
+            h = AF.LaunchAnalysis.Flight1.Weather.Humidity;
+            b = AF.LaunchAnalysis.Flight1.Weather.Barometer;
+            s = AF.LaunchAnalysis.Flight1.Weather.WindSpeed;
+            d = AF.LaunchAnalysis.Flight1.Weather.WindDirection;
 
             return true;
         }
@@ -186,7 +186,20 @@ namespace dalroLin {
         public static bool asTest(double v) { return true; }
 
       public static bool asSaveFlight(string fname) {
-         return false;
+         if( !AF.FlightValid ) return false;
+         double dr = 0, ol = 0, tdr = 0, tol = 0, roll = 0, alt = 0, t = 0, da = 0;
+         asGetFlightData(ref dr, ref ol, ref tdr, ref tol, ref roll, ref alt, ref t, ref da);
+         int n = AF.LaunchAnalysis.Flight2.TrajDt;
+         double[] x = new double[n], y = new double[n], z = new double[n];
+         asGetTrajectory(ref x, ref y, ref z, n);
+         // The flight data as asGetFlightData gives it, then one line per trajectory point in yards
+         var lines = new System.Collections.Generic.List<string>();
+         lines.Add(FormattableString.Invariant($"{dr} {ol} {tdr} {tol} {roll} {alt} {t} {da}"));
+         for(int i=0; i<n; ++i) {
+            lines.Add(FormattableString.Invariant($"{x[i]} {y[i]} {z[i]}"));
+         }
+         System.IO.File.WriteAllLines(fname, lines);
+         return true;
       }
      	
    }

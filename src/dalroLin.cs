@@ -124,6 +124,12 @@ namespace dalroLin
 
         public void GetNextBall(char[] name)
         {
+            // Past the last name an empty name is given; the name is cut to fit name.
+            string next = BallIdx < BallCnt ? Balls[BallIdx++] : "";
+            int n = Math.Min(next.Length, name.Length);
+            next.CopyTo(0, name, 0, n);
+            if (n < name.Length)
+                name[n] = '\0';
         }
     }
 
