@@ -119,7 +119,7 @@ namespace dalroLin {
                 alt[i] = AF.LaunchAnalysis.Flight2.TrajHeight[i] / 3.0;
             }
             // Returns TrajDt even when it exceeds n, so a caller can see the copy was cut short.
-            return (int) AF.LaunchAnalysis.Flight2.TrajDt;
+            return AF.LaunchAnalysis.Flight2.TrajDt;
         }
 
         public static bool asGetWeather(

@@ -51,10 +51,10 @@ namespace dalroLin
             WindDirection = d;
 
             // Wind in ft/s
-            Wind.i = WindSpeed * 88.0f / 60.0f * (double)Math.Cos(WindDirection * PI / 180.0f);
+            Wind.i = WindSpeed * 88.0f / 60.0f * Math.Cos(WindDirection * PI / 180.0f);
             // The wind always lies flat, with no j component.
             Wind.j = 0.0f;
-            Wind.k = WindSpeed * 88.0f / 60.0f * (double)Math.Sin(WindDirection * PI / 180.0f);
+            Wind.k = WindSpeed * 88.0f / 60.0f * Math.Sin(WindDirection * PI / 180.0f);
         }
     }
 }

@@ -149,7 +149,7 @@ namespace dalroLin
 
         public double Magnitude()
         {
-            return (double)Math.Sqrt(i * i + j * j + k * k);
+            return Math.Sqrt(i * i + j * j + k * k);
         }
 
         /// <summary>
