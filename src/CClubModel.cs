@@ -62,12 +62,12 @@ namespace dalroLin {
 
             // Club
             // convert gram to slugs
-            double mu = massClubg / 28.349 / 16 / 32.174048;
+            double mu = massClubg / 28.349 / 16 / CWeather.g;
 
             // Ball data
             double ballR = (ballSize / 2) / 12 ;
             // Given in oz convert it to slugs
-            double massBall = (ballWeight / 16) / 32.174048;
+            double massBall = (ballWeight / 16) / CWeather.g;
 
             // Moment of Inertia of ball (with respect to the center of gravity)
             double momentBall = 0.4 * massBall * ballR * ballR;
