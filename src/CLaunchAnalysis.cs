@@ -30,16 +30,14 @@ namespace dalroLin {
         // SetPerformanceIndex computes the PTI and LE values of the shot,
         // which can be read with GetPTI and GetLE. The returned index is always 0.
         public double SetPerformanceIndex(double BallSpeed, double LaunchAngle, double SideAngle, double BackSpin, double SideSpin, double ClubSpeed, bool Lefty) {
-            double PI = 0.0;
             PTI = ComputePTI(BallSpeed, ClubSpeed);
             LE = ComputeLE(BallSpeed, LaunchAngle, BackSpin, SideSpin, SideAngle, Lefty);
 
-            return PI;
+            return 0.0;
         }
 
         public double GetPerformanceIndex() {
-            double PerformanceIndex = 0.0;
-            return PerformanceIndex;
+            return 0.0;
         }
 
         public string GetPerformanceLabel() {
@@ -124,8 +122,6 @@ namespace dalroLin {
             // Set the boundaries of the launch angle change that we are going to be looking at
             double c = a - 10, d = a + 15;
             double dA = 1, dB = 300;
-            double angleMetric = 1;
-            double spinMetric = -1;
             double launchMetric;
 
             if (c < 10) c = 10;
