@@ -79,13 +79,12 @@ namespace dalroLin {
             bool Lefty
             )
         {
-            // x != x is true only for NaN, so NaN inputs become 0.0 before reaching the club
-            // model.
-            if( BallSpeed != BallSpeed ) BallSpeed = 0.0;
-            if( LaunchAngle != LaunchAngle ) LaunchAngle = 0.0;
-            if( BackSpin != BackSpin ) BackSpin = 0.0;
-            if( SideSpin != SideSpin )  SideSpin = 0.0;
-            if( SideAngle!=SideAngle) SideAngle = 0.0;
+            // NaN inputs become 0.0 before reaching the club model.
+            if( double.IsNaN(BallSpeed) ) BallSpeed = 0.0;
+            if( double.IsNaN(LaunchAngle) ) LaunchAngle = 0.0;
+            if( double.IsNaN(BackSpin) ) BackSpin = 0.0;
+            if( double.IsNaN(SideSpin) )  SideSpin = 0.0;
+            if( double.IsNaN(SideAngle) ) SideAngle = 0.0;
 
             // Must run first: SpeedMPH and the club getters below read results of this collision.
             AF.ClubModel.CalculateCollision(BallSpeed, LaunchAngle, SideAngle, BackSpin, SideSpin);            
